@@ -23,6 +23,7 @@ public static class Program
 	public static string Playing(Animation animation)
 	{
 		if(animation.IsPlaying("move")) return "move";
+		if(animation.IsPlaying("move2")) return "move2";
 		if(animation.IsPlaying("idle")) return "idle";
 		if(animation.IsPlaying("idle2")) return "idle2";
 		return "none";

@@ -170,10 +170,10 @@ public class EnAn_critterBehavior : MonoBehaviour
 					animation["move"].speed = moveAnimSpeed;
 				}
 				
-				if(!animation.IsPlaying("move") && useMove2 == true)
+				if(!animation.IsPlaying("move2") && useMove2 == true)
 				{
-					animation.CrossFade("move", 0.3f);
-					animation["move"].speed = moveAnimSpeed;
+					animation.CrossFade("move2", 0.3f);
+					animation["move2"].speed = moveAnimSpeed;
 				}
 			}
 		}

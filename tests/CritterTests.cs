@@ -47,6 +47,23 @@ public class CritterTests
 	}
 
 	[Fact]
+	public void Move2WalksWithTheSecondClipOnLongRolls()
+	{
+		EnAn_critterBehavior critter = Started(100000);
+		critter.move2 = true;
+		bool move2 = false;
+		for(int frame = 0; frame < 200 * Program.FramesPerSecond; frame++)
+		{
+			Vector3 before = critter.transform.position;
+			critter.Update();
+			if(Program.Playing(critter.animation) != "move2") continue;
+			move2 = true;
+			Assert.NotEqual(before, critter.transform.position);
+		}
+		Assert.True(move2);
+	}
+
+	[Fact]
 	public void SwayTurnsBothWaysAndNoFasterThanTheLimit()
 	{
 		EnAn_critterBehavior critter = Started(200);
