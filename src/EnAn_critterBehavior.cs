@@ -45,7 +45,6 @@ public class EnAn_critterBehavior : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool true1 = true;
 		
 		
 		//how often it changes state
@@ -133,7 +132,7 @@ public class EnAn_critterBehavior : MonoBehaviour
 			
 			// lendulet drifts 10 per second at rotSpeed 1, so it goes from 0 to the limit of 80 in
 			// 8 s.
-			if(right == true1) lendulet -= 10* Time.deltaTime * rotSpeed;
+			if(right == true) lendulet -= 10* Time.deltaTime * rotSpeed;
 			if(right == false) lendulet += 10 * Time.deltaTime * rotSpeed;
 			
 			// At the limit the swing direction reverses, so the turn sways back.
